@@ -6,8 +6,8 @@ namespace TabIndexer {
         int IComparer.Compare(object x, object y) {
             Control cx = (Control)x;
             Control cy = (Control)y;
-            // The sort key is the bottom edge times the container height, plus X. So rows sort top
-            // to bottom by bottom edge, then left to right. Example: height 300, a control with
+            // The sort key is the bottom edge times the container width, plus X. So rows sort top
+            // to bottom by bottom edge, then left to right. Example: width 300, a control with
             // bottom 50 and X 10 gives key 15010.
             int ix = (cx.Location.Y+cx.Height)*IntLargestH + cx.Location.X;
             int iy = (cy.Location.Y+cy.Height)*IntLargestH + cy.Location.X;
@@ -21,8 +21,9 @@ namespace TabIndexer {
         Control ParentC;
         public TabIndexer(Control Parent) {
             ParentC = Parent;
-            // The larger of the preferred and actual height is used as the row multiplier.
-            IntLargestH = System.Math.Max(Parent.PreferredSize.Height, Parent.Size.Height);
+            // The larger of the preferred and actual width is used as the row multiplier, so no X
+            // reaches the next row.
+            IntLargestH = System.Math.Max(Parent.PreferredSize.Width, Parent.Size.Width);
         }
         public void SetTabIndexes(int StartIndex, bool IfSetParent) {
             if (IfSetParent)
