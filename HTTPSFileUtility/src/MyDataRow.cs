@@ -75,7 +75,7 @@ namespace HTTPSFileUtility
             set
             {
                 // Stored as 1 or 0; the row becomes dirty only when the flag actually changes.
-                int end_time = value ? 1 : 0; if (action_enabled != end_time) { action_enabled = end_time; is_dirty = true; }
+                int flag = value ? 1 : 0; if (action_enabled != flag) { action_enabled = flag; is_dirty = true; }
             }
         }
         public int ENABLED_FLAG

@@ -17,7 +17,7 @@ namespace HTTPSFileUtility
         /// </summary>
         public const string URL_Delimiter = "\b";
         public const string MAIN_Delimiter = "\t";
-        private SortedList<String, PROCESS_ID_ARGS> _SortedLis;
+        private SortedList<String, PROCESS_ID_ARGS> process_handles;
 
         public OperatingArgs(String DeserializeString)
         {
@@ -29,7 +29,7 @@ namespace HTTPSFileUtility
                 string[] data = (DeserializeString ?? "").Split(MAIN_Delimiter.ToCharArray());
                 APPLICATION = data[0];
                 FILE_PATH = data[1];
-                selected_window = int.Parse(data[2]);
+                selected_monitor = int.Parse(data[2]);
                 launch_on_start_up = bool.Parse(data[3]);
                 maximise_on_window = bool.Parse(data[4]);
                 window_pos_X = double.Parse(data[5]);
@@ -43,13 +43,13 @@ namespace HTTPSFileUtility
             }
             // The list is created even when the input is empty, so an empty string gives a row
             // with default values.
-            _SortedLis = new SortedList<string, PROCESS_ID_ARGS>(10);
+            process_handles = new SortedList<string, PROCESS_ID_ARGS>(10);
         }
         private String application = "";
         private String file_path = "";
         private bool launch_on_start_up = false;
         private bool maximise_on_window = false;
-        private int selected_window = 1;
+        private int selected_monitor = 1;
         private String addresses_to_open = "";
         private double window_pos_X = 0.00;
         private double window_pos_Y = 0.00;
@@ -86,33 +86,33 @@ namespace HTTPSFileUtility
             PROCESS_ID_ARGS id = new PROCESS_ID_ARGS(PROCESS);
             // Keys combine process ID and start time, so a reused ID from a different process is
             // added as a new entry. A known process only has its window handle refreshed.
-            if (_SortedLis.ContainsKey(id.PROCESS_ID))
+            if (process_handles.ContainsKey(id.PROCESS_ID))
             {
-                _SortedLis[id.PROCESS_ID].WINDOW_HANDLE = PROCESS.MainWindowHandle;
+                process_handles[id.PROCESS_ID].WINDOW_HANDLE = PROCESS.MainWindowHandle;
             }
             else
-                _SortedLis.Add(id.PROCESS_ID, id);
+                process_handles.Add(id.PROCESS_ID, id);
         }
         public void CopyWindowHandles(OperatingArgs Args)
         {
             // The same handle objects are shared with the source, not copied, so changes to them
             // show in both.
             ClearWindowHandles();
-            for (int i = 0; i < Args._SortedLis.Count; i++)
+            for (int i = 0; i < Args.process_handles.Count; i++)
             {
-                _SortedLis.Add(Args._SortedLis.Keys[i], Args._SortedLis[Args._SortedLis.Keys[i]]);
+                process_handles.Add(Args.process_handles.Keys[i], Args.process_handles[Args.process_handles.Keys[i]]);
             }
         }
         public String APPLICATION { get { return application; } set { application = value; is_dirty = true; } }
         private void ClearWindowHandles()
         {
-            _SortedLis.Clear();
+            process_handles.Clear();
         }
         public Boolean RemoveWindowHandle(String PROCESS_ID)
         {
-            if (_SortedLis.ContainsKey(PROCESS_ID))
+            if (process_handles.ContainsKey(PROCESS_ID))
             {
-                _SortedLis.Remove(PROCESS_ID);
+                process_handles.Remove(PROCESS_ID);
                 return true;
             }
             return false;
@@ -122,8 +122,8 @@ namespace HTTPSFileUtility
             get
             {
                 // Returns a snapshot array, so callers can remove handles while looping over it.
-                PROCESS_ID_ARGS[] Args = new PROCESS_ID_ARGS[_SortedLis.Count];
-                _SortedLis.Values.CopyTo(Args, 0);
+                PROCESS_ID_ARGS[] Args = new PROCESS_ID_ARGS[process_handles.Count];
+                process_handles.Values.CopyTo(Args, 0);
                 return Args;
             }
         }
@@ -144,16 +144,16 @@ namespace HTTPSFileUtility
                     OUTPUT.Append("Maximise");
                 }
                 // Screen 1 is the default and is not listed.
-                if (selected_window > 1)
+                if (selected_monitor > 1)
                 {
                     if (OUTPUT.Length > 0)
                         OUTPUT.Append(",");
-                    OUTPUT.Append("Screen " + selected_window);
+                    OUTPUT.Append("Screen " + selected_monitor);
                 }
                 // The position is shown only when both coordinates are positive and a screen other
                 // than 1 is chosen.
                 if (window_pos_X > 0 && window_pos_Y > 0
-                    && selected_window > 1)
+                    && selected_monitor > 1)
                 {
                     if (OUTPUT.Length > 0)
                         OUTPUT.Append(",");
@@ -261,15 +261,15 @@ namespace HTTPSFileUtility
                 StringBuilder strBuilder = new StringBuilder(1000);
                 // Arguments with a space are wrapped in quotes, and each is followed by a space;
                 // "a b" and "c" give "\"a b\" c ".
-                String[] TO_OPEN = parameters_for_program.Split(URL_Delimiter.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                for (int i = 0; i < TO_OPEN.Length; i++)
+                String[] PARAMETERS = parameters_for_program.Split(URL_Delimiter.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < PARAMETERS.Length; i++)
                 {
-                    String temp = TO_OPEN[i].Trim();
-                    if (temp.Contains(" "))
+                    String parameter = PARAMETERS[i].Trim();
+                    if (parameter.Contains(" "))
                     {
-                        temp = "\"" + temp + "\"";
+                        parameter = "\"" + parameter + "\"";
                     }
-                    strBuilder.Append(temp);
+                    strBuilder.Append(parameter);
                     strBuilder.Append(" ");
                 }
                 return strBuilder.ToString();
@@ -297,17 +297,17 @@ namespace HTTPSFileUtility
             }
             set
             {
-                double intOut = 0.00;
+                double position = 0.00;
                 
                     // The sign is dropped, and unparsable or null input sets 0, which clears the
                     // position.
                     try
                     {
-                        intOut = Math.Abs(double.Parse(value));
+                        position = Math.Abs(double.Parse(value));
                     }
-                    catch { intOut = 0.0000; }
+                    catch { position = 0.0000; }
                 
-                window_pos_X = intOut;
+                window_pos_X = position;
             }
         }
         public String YPOSITION
@@ -322,14 +322,14 @@ namespace HTTPSFileUtility
             }
             set
             {
-                double intOut = 0.00;
+                double position = 0.00;
                     try
                     {
-                        intOut = Math.Abs(double.Parse(value ?? ""));
+                        position = Math.Abs(double.Parse(value ?? ""));
                     }
-                    catch { intOut = 0.0000; }
+                    catch { position = 0.0000; }
                 
-                window_pos_Y = intOut;
+                window_pos_Y = position;
             }
         }
        
@@ -344,7 +344,7 @@ namespace HTTPSFileUtility
             SB.Append(OperatingArgs.MAIN_Delimiter);
             SB.Append(FILE_PATH.Replace(OperatingArgs.MAIN_Delimiter, " "));
             SB.Append(OperatingArgs.MAIN_Delimiter);
-            SB.Append(selected_window);
+            SB.Append(selected_monitor);
             SB.Append(OperatingArgs.MAIN_Delimiter);
             SB.Append(launch_on_start_up);
             SB.Append(OperatingArgs.MAIN_Delimiter);
@@ -365,7 +365,7 @@ namespace HTTPSFileUtility
         public bool MAXIMISE_WINDOW_SIZE { get { return maximise_on_window; } set { maximise_on_window = value; } }
 
         
-        public int DOCK_WINDOW_MONITOR { get { return selected_window; } set { selected_window = value; } }
+        public int DOCK_WINDOW_MONITOR { get { return selected_monitor; } set { selected_monitor = value; } }
         /// <summary>
         /// A running instance of the program: its process ID, main window handle and last
         /// placement.

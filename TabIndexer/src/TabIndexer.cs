@@ -9,21 +9,21 @@ namespace TabIndexer {
             // The sort key is the bottom edge times the container width, plus X. So rows sort top
             // to bottom by bottom edge, then left to right. Example: width 300, a control with
             // bottom 50 and X 10 gives key 15010.
-            int ix = (cx.Location.Y+cx.Height)*IntLargestH + cx.Location.X;
-            int iy = (cy.Location.Y+cy.Height)*IntLargestH + cy.Location.X;
+            int ix = (cx.Location.Y+cx.Height)*LargestWidth + cx.Location.X;
+            int iy = (cy.Location.Y+cy.Height)*LargestWidth + cy.Location.X;
             if (ix > iy)
                 return 1;
             if (ix < iy)
                 return -1;
             return 0;
         }
-        int IntLargestH;
+        int LargestWidth;
         Control ParentC;
         public TabIndexer(Control Parent) {
             ParentC = Parent;
             // The larger of the preferred and actual width is used as the row multiplier, so no X
             // reaches the next row.
-            IntLargestH = System.Math.Max(Parent.PreferredSize.Width, Parent.Size.Width);
+            LargestWidth = System.Math.Max(Parent.PreferredSize.Width, Parent.Size.Width);
         }
         public void SetTabIndexes(int StartIndex, bool IfSetParent) {
             if (IfSetParent)
@@ -35,14 +35,14 @@ namespace TabIndexer {
             if (IfSetParent)
                 Index = StartIndex + 1;
             for (int i = 0; i < Children.Length; ++i) {
-                Control BC = Children[i];
+                Control Next = Children[i];
                 Control Self = Children[i];
                 if (i + 1 < Children.Length)
-                    BC = Children[i+1];
+                    Next = Children[i+1];
                 Self.TabIndex = Index;
                 // Controls at the same location as the next one in sorted order share a tab index.
                 // The last control compares with itself, so the index stops growing there.
-                if (!Self.Location.Equals(BC.Location))
+                if (!Self.Location.Equals(Next.Location))
                     ++Index;
             }
         }
