@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using System.Windows.Forms;
 
 namespace HTTPSFileUtility
 {
@@ -26,7 +25,7 @@ namespace HTTPSFileUtility
                 // Fields follow the order written by ToString: application, path, screen,
                 // start-up, maximise, X, Y, URLs and optional parameters. Fewer than 8 fields, or
                 // an unparsable number or bool, throws.
-                string[] data = (DeserializeString ?? "").Split(MAIN_Delimiter.ToCharArray());
+                string[] data = DeserializeString.Split(MAIN_Delimiter.ToCharArray());
                 APPLICATION = data[0];
                 FILE_PATH = data[1];
                 selected_monitor = int.Parse(data[2]);
@@ -165,7 +164,7 @@ namespace HTTPSFileUtility
                 {
                     if (OUTPUT.Length > 0)
                         OUTPUT.Append(",");
-                    OUTPUT.Append("URL's " + (GetURLCount()));
+                    OUTPUT.Append("URL's " + GetURLCount());
                 }
                 if (OUTPUT.Length > 0)
                 {
@@ -250,8 +249,7 @@ namespace HTTPSFileUtility
         {
             get
             {
-                String[] TO_OPEN = addresses_to_open.Split(URL_Delimiter.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                return TO_OPEN;
+                return addresses_to_open.Split(URL_Delimiter.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             }
         }
         public string EXECUTING_PARAMETERS_FOR_PROCESS
